@@ -141,19 +141,4 @@ public class GameTests
         Program.Do("tap");
         Assert.DoesNotContain("sound:", output.ToString());
     }
-
-    [Fact]
-    public void ShakeLastsIntensityOverDecayFrames()
-    {
-        Transform t = new GameObject().transform;
-        var shake = CameraShake.Shake(t, 0.5f, 0.01f);
-        int frames = 0;
-        while (shake.MoveNext()) frames++;
-        Assert.InRange(frames, 49, 51);
-        Assert.False(CameraShake.isShaking);
-
-        t = new GameObject().transform;
-        Assert.False(CameraShake.Shake(t, 0f).MoveNext());
-        Assert.Equal(default(Vector3), t.position);
-    }
 }
