@@ -102,7 +102,7 @@ public class Controller : Singleton<Controller>
         {
             // 코인과 플레이어 사이 거리를 비교해서 승패를 결정
 
-            if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+            if (!UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
             {
                 if (State == GameState.Ready)
                 {

@@ -71,6 +71,9 @@ public class GameTests
     public void FirstTapStartsTheMarker()
     {
         Assert.StartsWith("Level 1 | Points 1 | Playing | marker 2 ", Program.Do("tap"));
+        Program.Build();
+        Input.Tap(false, false);    // a mouse click, no finger down
+        Assert.StartsWith("Level 1 | Points 1 | Playing | marker 2 ", Program.Do("1"));
     }
 
     [Fact]

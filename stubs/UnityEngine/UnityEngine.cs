@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: only what the scripts and the start call, in the screen's plane.
-// It draws, plays and reads nothing; Engine.Frame runs a frame, Input.Tap stands for a finger.
+// It draws, plays and reads nothing; Engine.Frame runs a frame, Input.Tap stands for a finger or the mouse.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -197,13 +197,14 @@ public struct Touch
 
 public static class Input
 {
-    internal static bool tapped, overButton;
+    internal static bool tapped, overButton, finger;
 
-    // Down for the next frame, on a button or on the play field.
-    public static void Tap(bool onButton) => (tapped, overButton) = (true, onButton);
+    // Down for the next frame, on a button or on the play field, by a finger or the mouse.
+    public static void Tap(bool onButton, bool byFinger = true) => (tapped, overButton, finger) = (true, onButton, byFinger);
 
     public static bool GetMouseButtonDown(int button) => tapped && button == 0;
-    public static Touch GetTouch(int index) => new Touch();
+    public static int touchCount => tapped && finger ? 1 : 0;
+    public static Touch GetTouch(int index) => index < touchCount ? new Touch() : throw new ArgumentException();
 }
 
 public class AudioClip
