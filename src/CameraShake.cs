@@ -43,6 +43,8 @@ public class CameraShake : MonoBehaviour
             yield return false;
         }
 
+        t.position = originPosition;
+        t.rotation = originRotation;
         isShaking = false;
     }
 
@@ -68,6 +70,8 @@ public class CameraShake : MonoBehaviour
             yield return false;
         }
 
+        t.position = originPosition;
+        t.rotation = originRotation;
         isShaking = false;
     }
 
@@ -94,6 +98,8 @@ public class CameraShake : MonoBehaviour
             yield return false;
         }
 
+        t.position = originPosition;
+        t.rotation = originRotation;
         isShaking = false;
     }
 }
