@@ -152,7 +152,7 @@ public class Controller : Singleton<Controller>
 
     private void CheckSuccess()
     {
-        Singleton<SoundManager>.Instance.PlayClickSound();
+        SoundManager.Instance.PlayClickSound();
 
         RemainPoints--;
 
@@ -166,7 +166,7 @@ public class Controller : Singleton<Controller>
 
     private void GameOver()
     {
-        Singleton<SoundManager>.Instance.PlayGameOverSound();
+        SoundManager.Instance.PlayGameOverSound();
 
         Camera.main.backgroundColor = wrongColor;
         // Without this, CheckPass would call GameOver again every frame.
@@ -181,7 +181,7 @@ public class Controller : Singleton<Controller>
 
     private void LevelComplete()
     {
-        Singleton<SoundManager>.Instance.PlayWinSound();
+        SoundManager.Instance.PlayWinSound();
 
         // 클리어
         if (CurrentLevel == MaxLevel)
@@ -211,14 +211,14 @@ public class Controller : Singleton<Controller>
 
     public void NextLevel()
     {
-        Singleton<SoundManager>.Instance.PlayClickSound();
+        SoundManager.Instance.PlayClickSound();
 
         // Clamped to MaxLevel, so locked levels stay unreachable; this also refills RemainPoints.
         CurrentLevel++;
     }
     public void PreviousLevel()
     {
-        Singleton<SoundManager>.Instance.PlayClickSound();
+        SoundManager.Instance.PlayClickSound();
 
         CurrentLevel--;
     }
