@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Controller : Singleton<Controller>
 {
-    private AdNetworks adsbanner;
+    private AdNetworks adNetworks;
 
     public PlayerRotator playerRotator;
     public CoinRotator coinRotator;
@@ -80,7 +80,7 @@ public class Controller : Singleton<Controller>
 
     private void Start()
     {
-        adsbanner = FindObjectOfType<AdNetworks>();
+        adNetworks = FindObjectOfType<AdNetworks>();
 
         Camera.main.backgroundColor = normalColor;
 
@@ -175,8 +175,8 @@ public class Controller : Singleton<Controller>
         State = GameState.GameOver;
         myLock.Wrong();
 
-        adsbanner.ShowBanner();
-        adsbanner.ShowInterstitial();
+        adNetworks.ShowBanner();
+        adNetworks.ShowInterstitial();
     }
 
     private void LevelComplete()
@@ -195,7 +195,7 @@ public class Controller : Singleton<Controller>
         playerRotator.StopRotate();
         myLock.Unlock();
 
-        adsbanner.ShowInterstitial();
+        adNetworks.ShowInterstitial();
     }
 
     public void Reset()
